@@ -1,143 +1,95 @@
-// Stand-in for the Unity engine, not the engine: frames, time, input, scenes and the application,
-// with only the members that the game's scripts call, and the few that the start sets or runs.
+// Stand-in for the Unity engine, not the engine: frames, time, input, scenes and the application, with
+// the few members that the start sets or runs.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+/// <summary>
+/// The frame loop, run by the start.
+/// </summary>
+public static class Engine
 {
     /// <summary>
-    /// The engine's frame loop, run by the start.
+    /// Calls Start once on each behaviour made before this frame, in the order they were made, then
+    /// Update on each; at the end destroys what was destroyed and loads the scene asked for.
     /// </summary>
-    public static class Engine
+    public static void RunFrame()
     {
-        /// <summary>
-        /// Calls Start once on each behaviour made before this frame, in the order they were made, then
-        /// Update on each of them; at the end of the frame destroys what was destroyed and loads the scene
-        /// that was asked for.
-        /// </summary>
-        public static void RunFrame()
+        var behaviours = GameObject.Live.SelectMany(gameObject => gameObject.Components.OfType<MonoBehaviour>()).ToList();
+        foreach (var behaviour in behaviours.Where(behaviour => !behaviour.Started))
         {
-            var behaviours = GameObject.Live.SelectMany(gameObject => gameObject.Components.OfType<MonoBehaviour>()).ToList();
-            foreach (var behaviour in behaviours.Where(behaviour => !behaviour.Started))
-            {
-                behaviour.Started = true;
-                Call(behaviour, "Start");
-            }
-
-            foreach (var behaviour in behaviours)
-            {
-                Call(behaviour, "Update");
-            }
-
-            GameObject.Live.RemoveAll(gameObject => gameObject.Destroyed);
-            if (SceneManagement.SceneManager.Requested != null)
-            {
-                GameObject.Live.RemoveAll(gameObject => !gameObject.KeptOnLoad);
-                var build = SceneManagement.SceneManager.Scenes[SceneManagement.SceneManager.Requested];
-                SceneManagement.SceneManager.Requested = null;
-                build();
-            }
-
-            Input.ButtonPressed = false;
-            Input.KeyPressed = KeyCode.None;
+            behaviour.Started = true;
+            Call(behaviour, "Start");
         }
 
-        private static void Call(MonoBehaviour behaviour, string methodName)
+        foreach (var behaviour in behaviours)
         {
-            var method = behaviour.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (method != null)
-            {
-                method.Invoke(behaviour, null);
-            }
-        }
-    }
-
-    public static class Time
-    {
-        public static float deltaTime;
-    }
-
-    public enum KeyCode
-    {
-        None,
-        Escape
-    }
-
-    /// <summary>
-    /// The touch screen as the mouse, and the keys; the start sets them, and a press lasts one frame.
-    /// </summary>
-    public static class Input
-    {
-        public static bool ButtonHeld;
-        public static bool ButtonPressed;
-        public static KeyCode KeyPressed;
-
-        /// <summary>
-        /// In screen pixels, from the bottom left corner.
-        /// </summary>
-        public static Vector3 mousePosition;
-
-        public static bool GetMouseButton(int button)
-        {
-            return button == 0 && ButtonHeld;
+            Call(behaviour, "Update");
         }
 
-        public static bool GetMouseButtonDown(int button)
+        GameObject.Live.RemoveAll(gameObject => gameObject.Destroyed);
+        var sceneName = SceneManagement.SceneManager.Requested;
+        if (sceneName != null)
         {
-            return button == 0 && ButtonPressed;
+            GameObject.Live.RemoveAll(gameObject => !gameObject.KeptOnLoad);
+            SceneManagement.SceneManager.Requested = null;
+            SceneManagement.SceneManager.Scenes[sceneName]();
         }
 
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return key == KeyPressed;
-        }
+        Input.ButtonPressed = false;
+        Input.KeyPressed = KeyCode.None;
     }
 
-    public enum RuntimePlatform
-    {
-        LinuxPlayer,
-        Android
-    }
-
-    public static class Application
-    {
-        public static RuntimePlatform platform;
-        public static bool QuitRequested;
-
-        public static void Quit()
-        {
-            QuitRequested = true;
-        }
-    }
-
-    public static class Debug
-    {
-        public static void Log(object message)
-        {
-            Console.WriteLine(message);
-        }
-    }
+    private static void Call(MonoBehaviour behaviour, string methodName) =>
+        behaviour.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, null);
 }
 
-namespace UnityEngine.SceneManagement
+public static class Time
 {
-    public static class SceneManager
-    {
-        /// <summary>
-        /// What builds each scene, by name; the start registers them.
-        /// </summary>
-        public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
+    public static float deltaTime;
+}
 
-        internal static string Requested;
+public enum KeyCode
+{
+    None,
+    Escape
+}
 
-        /// <summary>
-        /// At the end of the frame, destroys every object not kept by DontDestroyOnLoad and builds the scene.
-        /// </summary>
-        public static void LoadScene(string sceneName)
-        {
-            Requested = sceneName;
-        }
-    }
+/// <summary>
+/// The touch screen as the mouse, mousePosition in screen pixels from the bottom left; the start
+/// sets them, and a press lasts one frame.
+/// </summary>
+public static class Input
+{
+    public static bool ButtonHeld;
+    public static bool ButtonPressed;
+    public static KeyCode KeyPressed;
+    public static Vector3 mousePosition;
+
+    public static bool GetMouseButton(int button) => button == 0 && ButtonHeld;
+
+    public static bool GetMouseButtonDown(int button) => button == 0 && ButtonPressed;
+
+    public static bool GetKeyDown(KeyCode key) => key == KeyPressed;
+}
+
+public enum RuntimePlatform
+{
+    LinuxPlayer,
+    Android
+}
+
+public static class Application
+{
+    public static RuntimePlatform platform;
+    public static bool QuitRequested;
+
+    public static void Quit() => QuitRequested = true;
+}
+
+public static class Debug
+{
+    public static void Log(object message) => Console.WriteLine(message);
 }
