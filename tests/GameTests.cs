@@ -104,8 +104,7 @@ public class GameTests
         Assert.True(audioSource.isPlaying);
         Assert.True(Object.FindObjectOfType<Vibrator>().Enable);
 
-        // 0.55 units below the target a wave follows every 0.11 seconds: 8 in 54 frames.
-        Program.Play($"hold {270 + target.x * 96} {480 + target.y * 96 - 52.8f} 0.9");
+        HoldBelow(target);
         Assert.Equal(8, Object.FindObjectsOfType<Wave>().Count(wave => MathF.Abs(wave.transform.position.y - target.y + 0.55f) < 0.001f));
     }
 
@@ -121,7 +120,7 @@ public class GameTests
         var output = new StringWriter();
         var standardOutput = Console.Out;
         Console.SetOut(output);
-        Program.Play($"hold {270 + target.x * 96} {480 + target.y * 96 - 52.8f} 0.9");
+        HoldBelow(target);
         Console.SetOut(standardOutput);
         Assert.Equal(pulses, output.ToString().Split('\n').Count(line => line.EndsWith("vibrate(100)")));
     }
@@ -163,10 +162,13 @@ public class GameTests
     [InlineData(true)]
     public void EscapeQuitsOnEitherScreen(bool inGame)
     {
-        Program.Boot();
         if (inGame)
         {
             StartGame();
+        }
+        else
+        {
+            Program.Boot();
         }
 
         Program.Play("esc");
@@ -199,6 +201,14 @@ public class GameTests
         Assert.Equal(MathF.Round(target.x), target.x, 2);
         Assert.Equal(MathF.Round(target.y), target.y, 2);
         return new Vector2(MathF.Round(target.x), MathF.Round(target.y));
+    }
+
+    /// <summary>
+    /// Holds 0.55 units below the target for 0.9 seconds: a pulse every 0.11 seconds, 8 in 54 frames.
+    /// </summary>
+    private static void HoldBelow(Vector2 target)
+    {
+        Program.Play($"hold {270 + target.x * 96} {480 + target.y * 96 - 52.8f} 0.9");
     }
 
     private static void AssertComplement(Color from, Color to)
