@@ -27,6 +27,11 @@ public class TitleScreenLogic : MonoBehaviour
     
     void Update ()
     {
+        if (!active)
+        {
+            return;
+        }
+
         TextTransform.anchoredPosition = Vector2.up * 0.1f * TitleAnimationCurve.Evaluate(time / 2.5f);
 
         time += Time.deltaTime;

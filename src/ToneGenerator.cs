@@ -21,7 +21,7 @@ public class ToneGenerator : MonoBehaviour
 
     private float time;
     
-    void Start()
+    void Awake()
     {
         audioSource = GetComponent<AudioSource>();
         audioSource.loop = true;

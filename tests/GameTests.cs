@@ -96,6 +96,19 @@ public class GameTests
     }
 
     [Fact]
+    public void GameSetsUpItsToneWhenItStartsBeforeTheToneGenerator()
+    {
+        Program.Boot();
+        var game = new GameObject().AddComponent<GameLogic>();
+        game.ToneGen = new GameObject().AddComponent<ToneGenerator>();
+        game.ToneGen.AudioClips = new[] { new AudioClip() };
+        game.ToneGen.PlayingCurve = new AnimationCurve(new Keyframe(0, 1));
+        game.WaveGen = new GameObject().AddComponent<WaveGenerator>();
+        Program.Play("wait 0.02");
+        Assert.Same(game.ToneGen.AudioClips[0], game.ToneGen.GetComponent<AudioSource>().clip);
+    }
+
+    [Fact]
     public void HoldingSteersToneWavesAndVibrationTowardTheTarget()
     {
         StartGame();

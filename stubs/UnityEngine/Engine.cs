@@ -12,13 +12,20 @@ namespace UnityEngine;
 public static class Engine
 {
     /// <summary>
-    /// Calls Start once on each behaviour made before this frame, in the order they were made, then
-    /// Update on each; at the end destroys what was destroyed and loads the scene asked for.
+    /// Calls Awake on each behaviour made before this frame, then Start once on each, in the order
+    /// they were made, then Update on each; at the end destroys what was destroyed and loads the
+    /// scene asked for.
     /// </summary>
     public static void RunFrame()
     {
         var behaviours = GameObject.Live.SelectMany(gameObject => gameObject.Components.OfType<MonoBehaviour>()).ToList();
-        foreach (var behaviour in behaviours.Where(behaviour => !behaviour.Started))
+        var fresh = behaviours.Where(behaviour => !behaviour.Started).ToList();
+        foreach (var behaviour in fresh)
+        {
+            Call(behaviour, "Awake");
+        }
+
+        foreach (var behaviour in fresh)
         {
             behaviour.Started = true;
             Call(behaviour, "Start");
