@@ -41,7 +41,7 @@ public class GameLogic : MonoBehaviour
         targetTone = new Tone(UnityEngine.Random.Range(2, 4), UnityEngine.Random.Range(0, 12));
         // Integer Range excludes the upper bound, so x lands on -2..1 and y on -4..3, whole world
         // units only.
-        targetLocation = (Vector3) new Vector2(UnityEngine.Random.Range(-2, 2), UnityEngine.Random.Range(-4, 4));
+        targetLocation = new Vector2(UnityEngine.Random.Range(-2, 2), UnityEngine.Random.Range(-4, 4));
 
         Camera.main.backgroundColor = backgroundColor;
         WaveGen.WaveColor = backgroundColor;
