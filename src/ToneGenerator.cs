@@ -65,9 +65,7 @@ public class ToneGenerator : MonoBehaviour
     public void PlayTone(Tone tone, float modulate, float pan)
     {
         // Tone at 880 Hz with BaseFrequency 440 plays the clip at double speed.
-        float mod = tone.Frequency / BaseFrequency;
-
-        audioSource.pitch = mod * modulate;
+        audioSource.pitch = tone.Frequency / BaseFrequency * modulate;
         audioSource.panStereo = pan;
 
         time = 0;
