@@ -43,17 +43,17 @@ public class Vibrator : MonoBehaviour
     {
         if (Application.platform == RuntimePlatform.Android)
         {
-            const string vibratorServiceName = "android.os.Vibrator";
-            const string activityName = "com.unity3d.player.UnityPlayer";
-            const string activityFieldServiceName = "currentActivity";
+            const string vibratorClassName = "android.os.Vibrator";
+            const string unityPlayerClassName = "com.unity3d.player.UnityPlayer";
+            const string currentActivityFieldName = "currentActivity";
             const string activityVibratorMethodName = "getSystemService";
             const string activityVibratorFieldName = "VIBRATOR_SERVICE";
             const string vibratorVibrateMethodName = "vibrate";
 
             // Reaches the Android vibrator service through the current Unity activity via JNI.
-            var unityPlayer = new AndroidJavaClass(activityName);
-            var currentActivity = unityPlayer.GetStatic<AndroidJavaObject>(activityFieldServiceName);
-            var vibrator = new AndroidJavaClass(vibratorServiceName);
+            var unityPlayer = new AndroidJavaClass(unityPlayerClassName);
+            var currentActivity = unityPlayer.GetStatic<AndroidJavaObject>(currentActivityFieldName);
+            var vibrator = new AndroidJavaClass(vibratorClassName);
             var androidVibrator = currentActivity.Call<AndroidJavaObject>(activityVibratorMethodName,
                 currentActivity.GetStatic<string> (activityVibratorFieldName));
 
